@@ -1,0 +1,23 @@
+using System;
+
+namespace Mvc.Helpers
+{
+    public static class TypeCastHelper
+    {
+        public static object Cast(string source, Type toType)
+        {
+            if (toType.Equals(typeof(int)))
+                return int.Parse(source);
+            else if (toType.Equals(typeof(long)))
+                return long.Parse(source);
+            else if (toType.Equals(typeof(Guid)))
+                return new Guid(source);
+            else if (toType.Equals(typeof(string)))
+                return source;
+            else
+                return null;
+        }
+
+
+    }
+}

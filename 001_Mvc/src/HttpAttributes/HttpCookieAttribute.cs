@@ -1,0 +1,10 @@
+namespace Mvc.HttpAttributes
+{
+    public class HttpCookieAttribute : HttpFieldSourceAttribute
+    {
+        public HttpCookieAttribute(string field)
+            : base(field)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mvc.HttpAttributes
+{
+    public class HttpHeaderAttribute : HttpFieldSourceAttribute
+    {
+        public HttpHeaderAttribute(string field)
+            : base(field)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mvc.HttpAttributes
+{
+    public class HttpQueryStringAttribute : HttpFieldSourceAttribute
+    {
+        public HttpQueryStringAttribute(string field)
+            : base(field)
+        {
+        }
+    }
+}
