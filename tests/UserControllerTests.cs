@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("ControllerRegistry")]
     public class UserControllerTests
     {
         [Fact]
