@@ -6,7 +6,6 @@ cd "$(dirname "$0")"
 dotnet build 002_WebCoreControllers
 
 prefix=$(mktemp -d)
-mkdir -p "$prefix/logs"
 fastcgi-mono-server4 /applications=/:"$PWD/002_WebCoreControllers" /socket=tcp:127.0.0.1:9000 &
 fastcgi=$!
 nginx -p "$prefix" -c "$PWD/nginx.conf" &
