@@ -23,6 +23,14 @@ namespace Tests
             result.Data = new { uid = uid, token = token, name = name, page = page };
             return result;
         }
+
+        public static Json Values([HttpCookie("nick")] string nick, bool vip, double rate, decimal price, DateTime day)
+        {
+            var result = new Json();
+            result.IsSuccess = true;
+            result.Data = new { nick = nick, vip = vip, rate = rate, price = price, day = day.ToString("yyyy-MM-dd") };
+            return result;
+        }
     }
 
     [Collection("ControllerRegistry")]
@@ -70,6 +78,19 @@ namespace Tests
             context.Response.Flush();
 
             Assert.Equal("{\"IsSuccess\":true,\"Data\":{\"uid\":9000000000,\"token\":\"0f8fad5b-d9cb-469f-a165-70867728950e\",\"name\":\"Ann\",\"page\":3}}", writer.ToString());
+        }
+
+        [Fact]
+        public void BindsMissingCookieAsNullAndCastsBoolDoubleDecimalDateTime()
+        {
+            ControllerRegistry.Register();
+
+            var writer = new StringWriter();
+            var context = new HttpContext(new HttpRequest("", "http://localhost/Binding.mvc", "action=Values&vip=true&rate=1.5&price=2.25&day=2026-12-14"), new HttpResponse(writer));
+            new MvcHandlerFactory().GetHandler(context, "GET", "/Binding.mvc", null).ProcessRequest(context);
+            context.Response.Flush();
+
+            Assert.Equal("{\"IsSuccess\":true,\"Data\":{\"nick\":null,\"vip\":true,\"rate\":1.5,\"price\":2.25,\"day\":\"2026-12-14\"}}", writer.ToString());
         }
     }
 

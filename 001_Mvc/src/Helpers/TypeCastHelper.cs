@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Mvc.Helpers
 {
@@ -14,6 +15,8 @@ namespace Mvc.Helpers
                 return new Guid(source);
             else if (toType.Equals(typeof(string)))
                 return source;
+            else if (toType.IsPrimitive || toType.Equals(typeof(decimal)) || toType.Equals(typeof(DateTime)))
+                return Convert.ChangeType(source, toType, CultureInfo.InvariantCulture);
             else
                 return null;
         }

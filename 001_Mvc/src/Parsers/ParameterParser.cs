@@ -26,7 +26,7 @@ namespace Mvc.Parsers
             }
             else if (pd.SourceLocation == SourceLocation.Cookies)
             {
-                result = TypeCastHelper.Cast(context.Request.Cookies[pd.KeyInSource].Value, pd.ParameterType);
+                result = TypeCastHelper.Cast(context.Request.Cookies[pd.KeyInSource]?.Value, pd.ParameterType);
             }
             else if (pd.SourceLocation == SourceLocation.From)
             {
