@@ -25,7 +25,7 @@ namespace Mvc.HttpHandlers
         public void ProcessRequest(HttpContext context)
         {
 
-            var method = controllerDescriptor.ControllerType.GetMethod(methodDescriptor.MethodName);
+            var method = controllerDescriptor.ControllerType.GetMethod(methodDescriptor.MethodName, methodDescriptor.ParameterDescriptors.Select(p => p.ParameterType).ToArray());
 
             var args = new List<object>();
             foreach (var pd in methodDescriptor.ParameterDescriptors)
