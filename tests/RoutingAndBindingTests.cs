@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 测试用的Controller，四个参数分别来自Cookie、Header、Form和任意来源
+    /// 测试用的Controller：Echo的四个参数分别来自Cookie、Header、Form和任意来源，Values测试缺少的Cookie和其他值类型
     /// </summary>
     public class BindingController
     {
