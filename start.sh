@@ -3,10 +3,10 @@
 # 停止本脚本即停止两者
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_WebCoreControllers
+dotnet build WebCore
 
 prefix=$(mktemp -d)
-fastcgi-mono-server4 /applications=/:"$PWD/002_WebCoreControllers" /socket=tcp:127.0.0.1:9000 &
+fastcgi-mono-server4 /applications=/:"$PWD/WebCore" /socket=tcp:127.0.0.1:9000 &
 fastcgi=$!
 nginx -p "$prefix" -c "$PWD/nginx.conf" &
 web=$!
