@@ -30,8 +30,7 @@ namespace Mvc.Factories
             if (methodDesc == null) throw new Exception("没有找到相应的调用方法");
 
             //创建HttpHandler
-            IHttpHandler handler = new JsonHttpHandler(controllerDesc, methodDesc);
-            return handler;
+            return new JsonHttpHandler(controllerDesc, methodDesc);
         }
 
         public void ReleaseHandler(IHttpHandler handler)

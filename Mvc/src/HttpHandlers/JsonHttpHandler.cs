@@ -30,8 +30,7 @@ namespace Mvc.HttpHandlers
             var args = new List<object>();
             foreach (var pd in methodDescriptor.ParameterDescriptors)
             {
-                var parameter = ParameterParser.GetValue(context, pd);
-                args.Add(parameter);
+                args.Add(ParameterParser.GetValue(context, pd));
             }
 
             //调用该方法，获取Action返回结果

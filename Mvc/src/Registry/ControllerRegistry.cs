@@ -14,13 +14,13 @@ namespace Mvc.Registry
         public static void Register()
         {
             //加载所有Assembly
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies().ToList().OrderBy(o=>o.FullName).ToList();
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies().OrderBy(o=>o.FullName).ToList();
             assemblies = assemblies.Where(w => !w.FullName.StartsWith("Microsoft", StringComparison.OrdinalIgnoreCase)).ToList();
             assemblies = assemblies.Where(w => !w.FullName.StartsWith("System", StringComparison.OrdinalIgnoreCase)).ToList();
             assemblies = assemblies.Where(w => !w.FullName.StartsWith("mscorlib", StringComparison.OrdinalIgnoreCase)).ToList();
             foreach (var asm in assemblies)
             {
-                var types = asm.GetTypes().ToList().Where(w => w.FullName.EndsWith("Controller")).ToList();
+                var types = asm.GetTypes().Where(w => w.FullName.EndsWith("Controller")).ToList();
                 foreach (var type in types)
                 {
                     var key = type.Name.ToLower();
